@@ -46,7 +46,7 @@ namespace Peldarex.SendinBlue.Modelo
             //assignment reciever values.
             var sRecieverName = args[3];
             var sRecieverEmail = args[4];
-            var To = new SendSmtpEmailTo(sRecieverName, sRecieverEmail);
+            var To = new SendSmtpEmailTo(sRecieverEmail, sRecieverName);
             var ToList = new List<SendSmtpEmailTo>();
             ToList.Add(To);
             //assignment Cc and Bcc
@@ -59,7 +59,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                var Bcc = new SendSmtpEmailBcc(bccName, bccEmail);
+                var Bcc = new SendSmtpEmailBcc(bccEmail, bccName);
                 listaBcc.Add(Bcc);
             }
             var ccEmail = args[7] == "" ? null : args[7];
@@ -71,7 +71,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                var Cc = new SendSmtpEmailCc(ccName, ccEmail);
+                var Cc = new SendSmtpEmailCc(ccEmail, ccName);
                 listaCc.Add(Cc);
             }
             //assignment HtmlContent, TextContent, Subject values.
@@ -88,7 +88,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                ReplyTo = new SendSmtpEmailReplyTo(replyName, replyEmail);
+                ReplyTo = new SendSmtpEmailReplyTo(replyEmail, replyName);
             }
             //assignment Attachment values.
             var byteContent = args[14] == "" ? null : args[14];
@@ -196,8 +196,6 @@ namespace Peldarex.SendinBlue.Modelo
             var longitud = toEmail.Length;
             for (int i = 0; i < longitud; i++)
             {
-                // The arguments are passed as (email, name), the reverse of the single-send
-                // method. The same order is used for Cc and Bcc below.
                 var To = new SendSmtpEmailTo(toEmail[i], toName[i]);
                 ToList.Add(To);
             }
@@ -244,7 +242,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                ReplyTo = new SendSmtpEmailReplyTo(replyName, replyEmail);
+                ReplyTo = new SendSmtpEmailReplyTo(replyEmail, replyName);
             }
             //assignment Attachment values.
             var byteContent = args[14] == "" ? null : args[14];
