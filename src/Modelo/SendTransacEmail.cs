@@ -101,9 +101,7 @@ namespace Peldarex.SendinBlue.Modelo
             {
                 DecomposePemFile decomposePemFile = new DecomposePemFile();
                 string PemFileDecriptado = decomposePemFile.decrypt(filePath);
-                // The text returned by decrypt is Base64-decoded again. Its "Error" or message
-                // strings are not valid Base64 and throw here, outside the try block.
-                bytesToInsert = Convert.FromBase64String(PemFileDecriptado);
+                bytesToInsert = System.Text.Encoding.UTF8.GetBytes(PemFileDecriptado);
             }
             var stringContent = args[15] == "" ? null : args[15];
             List<SendSmtpEmailAttachment> ListaAttachment = new List<SendSmtpEmailAttachment>();
@@ -255,7 +253,7 @@ namespace Peldarex.SendinBlue.Modelo
             {
                 DecomposePemFile decomposePemFile = new DecomposePemFile();
                 string PemFileDecriptado = decomposePemFile.decrypt(filePath);
-                bytesToInsert = Convert.FromBase64String(PemFileDecriptado);
+                bytesToInsert = System.Text.Encoding.UTF8.GetBytes(PemFileDecriptado);
             }
             var stringContent = args[15] == "" ? null : args[15];
             List<SendSmtpEmailAttachment> ListaAttachment = new List<SendSmtpEmailAttachment>();
