@@ -14,6 +14,7 @@ namespace Peldarex.SendinBlue
                 string encrypted = "";
                 int num = 0;
                 bool found = false;
+                using (reader)
                 while ((line = reader.ReadLine()) != null)//Read .PEM file lines
                 {
                     // Only lines 11 to 47 of the file are examined (counting from zero); the

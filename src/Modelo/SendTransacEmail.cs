@@ -160,9 +160,6 @@ namespace Peldarex.SendinBlue.Modelo
             {
                 Debug.WriteLine(e.Message);
                 Console.WriteLine(e.Message);
-                // Console.ReadLine blocks until input arrives, so a failed send stalls a caller
-                // that has no console input.
-                Console.ReadLine();
                 return "Error" + e.Message;
             }
         }
@@ -307,7 +304,6 @@ namespace Peldarex.SendinBlue.Modelo
             {
                 Debug.WriteLine(e.Message);
                 Console.WriteLine(e.Message);
-                Console.ReadLine();
                 return "Error" + e.Message;
             }
 }
