@@ -37,11 +37,15 @@ namespace Peldarex.SendinBlue.Tests
             SendTransacEmail.main("key-1");
             String[] args = { "Peldarex", "envios@peldarex.cl", "", "Ana", "ana@example.com", "", "", "", "", "", "CAF adjunto", "CAF", "", "", "", "caf.xml", "", "" };
 
-            var sent = SendTransacEmailTests.ReadSent(outbox, SendTransacEmail.EnviarEmailTransac(args, new String[0], new String[0], CafPem, "key-1"));
+            var single = SendTransacEmail.EnviarEmailTransac(args, new String[0], new String[0], CafPem, "key-1");
+            var bulk = SendTransacEmail.EnviarMasivoEmailTransac(args, new[] { "Ana" }, new[] { "ana@example.com" }, new[] { "" }, new[] { "" }, new[] { "" }, new[] { "" }, new String[0], new String[0], CafPem, "key-1");
 
-            var attachment = sent["attachment"].Single();
-            Assert.Equal("caf.xml", (string)attachment["name"]);
-            Assert.Equal(Caf, Encoding.UTF8.GetString(Convert.FromBase64String((string)attachment["content"])));
+            foreach (var result in new[] { single, bulk })
+            {
+                var attachment = SendTransacEmailTests.ReadSent(outbox, result)["attachment"].Single();
+                Assert.Equal("caf.xml", (string)attachment["name"]);
+                Assert.Equal(Caf, Encoding.UTF8.GetString(Convert.FromBase64String((string)attachment["content"])));
+            }
         }
     }
 }
