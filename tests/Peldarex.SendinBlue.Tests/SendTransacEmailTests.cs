@@ -93,7 +93,6 @@ namespace Peldarex.SendinBlue.Tests
         public void SendWithoutKeyReturnsErrorAndWritesNothing()
         {
             var outbox = NewOutbox();
-            Console.SetIn(new StringReader(""));
             SendTransacEmail.main("");
             String[] args = { "Peldarex", "envios@peldarex.cl", "", "Ana", "ana@example.com", "", "", "", "", "", "Hola", "Aviso", "", "", "", "", "", "" };
 
