@@ -117,8 +117,7 @@ namespace Peldarex.SendinBlue.Modelo
                 ListaAttachment.Add(Attachment);
             }
             //assignment headers
-            JObject Headers = new JObject();
-            Headers = null;
+            JObject Headers = null;
             //assingment templaateId.
             var templateId = args[16] == "" ? (long?)null : Convert.ToInt64(args[16]);
             //assingment params.
@@ -154,7 +153,7 @@ namespace Peldarex.SendinBlue.Modelo
                 CreateSmtpEmail createSmtpEmail = aInstance.SendTransacEmail(sendSmtpEmail);
                 Debug.WriteLine(createSmtpEmail.ToJson());
                 Console.WriteLine(createSmtpEmail.ToJson());
-                return createSmtpEmail.ToJson().ToString();
+                return createSmtpEmail.ToJson();
             }
             catch (Exception e)
             {
@@ -264,8 +263,7 @@ namespace Peldarex.SendinBlue.Modelo
                 ListaAttachment.Add(Attachment);
             }
             //assignment headers
-            JObject Headers = new JObject();
-            Headers = null;
+            JObject Headers = null;
             //assingment templaateId.
             var templateId = args[16] == "" ? (long?)null : Convert.ToInt64(args[16]);
             //assingment params.
@@ -298,7 +296,7 @@ namespace Peldarex.SendinBlue.Modelo
                 CreateSmtpEmail createSmtpEmail = aInstance.SendTransacEmail(sendSmtpEmail);
                 Debug.WriteLine(createSmtpEmail.ToJson());
                 Console.WriteLine(createSmtpEmail.ToJson());
-                return createSmtpEmail.ToJson().ToString();
+                return createSmtpEmail.ToJson();
             }
             catch (Exception e)
             {
