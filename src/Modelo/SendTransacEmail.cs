@@ -126,7 +126,7 @@ namespace Peldarex.SendinBlue.Modelo
             {
                 // paramsValue must be at least as long as paramsName. A repeated name makes
                 // JObject.Add throw before the send is attempted.
-                for (int i = paramsName.Length, j = 0; j < i; j++)
+                for (int j = 0; j < paramsName.Length; j++)
                 {
                     Params.Add(paramsName[j], paramsValue[j]);
                 }
@@ -202,7 +202,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                for (int i = bccEmail.Length, j = 0; j < i; j++)
+                for (int j = 0; j < bccEmail.Length; j++)
                 {
                     var Bcc = new SendSmtpEmailBcc(bccEmail[j], bccName[j]);
                     listaBcc.Add(Bcc);
@@ -216,7 +216,7 @@ namespace Peldarex.SendinBlue.Modelo
             }
             else
             {
-                for (int i = ccEmail.Length, j = 0; j < i; j++)
+                for (int j = 0; j < ccEmail.Length; j++)
                 {
                     var Cc = new SendSmtpEmailCc(ccEmail[j], ccName[j]);
                     listaCc.Add(Cc);
@@ -270,7 +270,7 @@ namespace Peldarex.SendinBlue.Modelo
             JObject Params = new JObject();
             if (paramsName.Length != 0)
             {
-                for (int i = paramsName.Length, j = 0; j < i; j++)
+                for (int j = 0; j < paramsName.Length; j++)
                 {
                     Params.Add(paramsName[j], paramsValue[j]);
                 }
