@@ -26,7 +26,7 @@ namespace Peldarex.SendinBlue.Modelo
         /// </summary>
         public static String EnviarEmailTransac(String[] args, String[] paramsName, String[] paramsValue, String filePath, String key)
         {
-            var aInstance = new TransactionalEmailsApi();
+            var apiInstance = new TransactionalEmailsApi();
 
             //assignment sender values.
             var sSenderName = args[0];
@@ -150,7 +150,7 @@ namespace Peldarex.SendinBlue.Modelo
             try
             {
                 SendSmtpEmail sendSmtpEmail = new SendSmtpEmail(Sender, ToList, listaBcc, listaCc, htmlContent, textContent, subjectContent, ReplyTo, ListaAttachment, Headers, templateId, Params, Tags);
-                CreateSmtpEmail createSmtpEmail = aInstance.SendTransacEmail(sendSmtpEmail);
+                CreateSmtpEmail createSmtpEmail = apiInstance.SendTransacEmail(sendSmtpEmail);
                 Debug.WriteLine(createSmtpEmail.ToJson());
                 Console.WriteLine(createSmtpEmail.ToJson());
                 return createSmtpEmail.ToJson();
@@ -170,7 +170,7 @@ namespace Peldarex.SendinBlue.Modelo
         /// </summary>
         public static String EnviarMasivoEmailTransac(String[] args, String[] toName, String[] toEmail, String[] ccName, String[] ccEmail, String[] bccName, String[] bccEmail, String[] paramsName, String[] paramsValue, String filePath, String key)
         {
-            var aInstance = new TransactionalEmailsApi();
+            var apiInstance = new TransactionalEmailsApi();
 
             //assignment sender values.
             var sSenderName = args[0];
@@ -293,7 +293,7 @@ namespace Peldarex.SendinBlue.Modelo
             try
             {
                 SendSmtpEmail sendSmtpEmail = new SendSmtpEmail(Sender, ToList, listaBcc, listaCc, htmlContent, textContent, subjectContent, ReplyTo, ListaAttachment, Headers, templateId, Params, Tags);
-                CreateSmtpEmail createSmtpEmail = aInstance.SendTransacEmail(sendSmtpEmail);
+                CreateSmtpEmail createSmtpEmail = apiInstance.SendTransacEmail(sendSmtpEmail);
                 Debug.WriteLine(createSmtpEmail.ToJson());
                 Console.WriteLine(createSmtpEmail.ToJson());
                 return createSmtpEmail.ToJson();
